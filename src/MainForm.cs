@@ -12,6 +12,7 @@ namespace Dice {
         private MainMenu mnu;
         private MenuItem mnuRoll;
         private MenuItem mnuMenu;
+        private MenuItem mnuD2;
         private MenuItem mnuD4;
         private MenuItem mnuD6;
         private MenuItem mnuD8;
@@ -57,8 +58,9 @@ namespace Dice {
             Microsoft.WindowsCE.Forms.MobileDevice.Hibernate += new EventHandler(MobileDevice_Hibernate);
             // The option is in seconds and the timer interval is in milliseconds, for example 2
             // gives 2000. It is read again after the options dialog closes, so a changed value
-            // takes effect.
-            tmrEnableRoll.Interval = Options.SecondsToWaitAfterRoll * 1000;
+            // takes effect. A wait of 0 never starts the timer, but an interval must be over 0, so
+            // it is at least 1.
+            tmrEnableRoll.Interval = Math.Max(1, Options.SecondsToWaitAfterRoll * 1000);
             CheckMenuExit();
         }
 
@@ -431,7 +433,7 @@ namespace Dice {
                     this.CheckMenuExit();
                 }
             }
-            tmrEnableRoll.Interval = Options.SecondsToWaitAfterRoll * 1000;
+            tmrEnableRoll.Interval = Math.Max(1, Options.SecondsToWaitAfterRoll * 1000);
         }
 
         private void tmrEnableRoll_Tick(object sender, EventArgs e) {
@@ -464,6 +466,7 @@ namespace Dice {
             this.mnu = new System.Windows.Forms.MainMenu();
             this.mnuRoll = new System.Windows.Forms.MenuItem();
             this.mnuMenu = new System.Windows.Forms.MenuItem();
+            this.mnuD2 = new System.Windows.Forms.MenuItem();
             this.mnuD4 = new System.Windows.Forms.MenuItem();
             this.mnuD6 = new System.Windows.Forms.MenuItem();
             this.mnuD8 = new System.Windows.Forms.MenuItem();
@@ -488,6 +491,7 @@ namespace Dice {
             // 
             // mnuMenu
             // 
+            this.mnuMenu.MenuItems.Add(this.mnuD2);
             this.mnuMenu.MenuItems.Add(this.mnuD4);
             this.mnuMenu.MenuItems.Add(this.mnuD6);
             this.mnuMenu.MenuItems.Add(this.mnuD8);
@@ -498,6 +502,11 @@ namespace Dice {
             this.mnuMenu.MenuItems.Add(this.mnuOptions);
             this.mnuMenu.MenuItems.Add(this.mnuAbout);
             this.mnuMenu.Text = "Menu";
+            // 
+            // mnuD2
+            // 
+            this.mnuD2.Text = "D2";
+            this.mnuD2.Click += new System.EventHandler(this.mnuD2_Click);
             // 
             // mnuD4
             // 
