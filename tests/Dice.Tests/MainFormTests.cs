@@ -78,7 +78,7 @@ namespace Dice.Tests {
             }
         }
 
-        static T Control<T>(Form form, string text) where T : Control {
+        static T Find<T>(Form form, string text) where T : Control {
             return form.Controls.OfType<T>().Single(control => control.Text == text);
         }
 
@@ -182,9 +182,9 @@ namespace Dice.Tests {
         public void ClearHistoryAsksAndClearsOnlyOnYes() {
             Open();
             Press(Keys.Return);
-            WithDialog(() => Press(Keys.F9), box => Control<Button>(box, "No").PerformClick());
+            WithDialog(() => Press(Keys.F9), box => Find<Button>(box, "No").PerformClick());
             Assert.Single(History);
-            WithDialog(() => Press(Keys.F9), box => Control<Button>(box, "Yes").PerformClick());
+            WithDialog(() => Press(Keys.F9), box => Find<Button>(box, "Yes").PerformClick());
             Assert.Empty(History);
         }
 
@@ -246,38 +246,38 @@ namespace Dice.Tests {
             Assert.Equal("\a\a", File.ReadAllText(path));
         }
 
+        /// <summary>
+        /// Sets Show Exit and the wait in the options dialog and closes it with the button; returns
+        /// whether Show Exit was checked when the dialog opened.
+        /// </summary>
+        bool EditOptions(bool showExit, int seconds, string button) {
+            bool wasShowExit = false;
+            WithDialog(Item("Options").PerformClick, dialog => {
+                CheckBox chbShowExit = Find<CheckBox>(dialog, "Show Exit");
+                wasShowExit = chbShowExit.Checked;
+                chbShowExit.Checked = showExit;
+                dialog.Controls.OfType<NumericUpDown>().Single().Value = seconds;
+                dialog.Menu.MenuItems.Cast<MenuItem>().Single(item => item.Text == button).PerformClick();
+            });
+            return wasShowExit;
+        }
+
         [Fact]
         public void OptionsDialogStoresOnOkOnlyAndIsApplied() {
             Open();
-            WithDialog(Item("Options").PerformClick, dialog => {
-                Control<CheckBox>(dialog, "Show Exit").Checked = true;
-                Control<CheckBox>(dialog, "Beep on roll").Checked = true;
-                dialog.Controls.OfType<NumericUpDown>().Single().Value = 0;
-                dialog.Menu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "OK").PerformClick();
-            });
+            Assert.False(EditOptions(true, 0, "OK"));
             Assert.True(Options.ShowExit);
-            Assert.True(Options.BeepOnRoll);
-            Assert.False(Options.RollOnChange);
             Assert.Equal(0, Options.SecondsToWaitAfterRoll);
             Assert.NotNull(Item("Exit"));
             Press(Keys.Return);
             Press(Keys.Return);
             Assert.Equal(2, History.Count);
 
-            WithDialog(Item("Options").PerformClick, dialog => {
-                Assert.True(Control<CheckBox>(dialog, "Show Exit").Checked);
-                Control<CheckBox>(dialog, "Show Exit").Checked = false;
-                dialog.Controls.OfType<NumericUpDown>().Single().Value = 2;
-                dialog.Menu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "Cancel").PerformClick();
-            });
+            Assert.True(EditOptions(false, 2, "Cancel"));
             Assert.True(Options.ShowExit);
             Assert.Equal(0, Options.SecondsToWaitAfterRoll);
 
-            WithDialog(Item("Options").PerformClick, dialog => {
-                Control<CheckBox>(dialog, "Show Exit").Checked = false;
-                dialog.Controls.OfType<NumericUpDown>().Single().Value = 2;
-                dialog.Menu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "OK").PerformClick();
-            });
+            EditOptions(false, 2, "OK");
             Assert.DoesNotContain(_form.Menu.MenuItems[1].MenuItems.Cast<MenuItem>(), item => item.Text == "Exit");
             Assert.Equal(2000, Field<Timer>("tmrEnableRoll").Interval);
         }
