@@ -19,7 +19,7 @@ namespace Dice {
         private MenuItem mnuD10;
         private MenuItem mnuD20;
         private MenuItem mnuD100;
-        private MenuItem menuItem1;
+        private MenuItem mnuOptionsSep;
         private MenuItem mnuAbout;
         private MenuItem mnuOptions;
         private Timer tmrEnableRoll;
@@ -473,7 +473,7 @@ namespace Dice {
             this.mnuD10 = new System.Windows.Forms.MenuItem();
             this.mnuD20 = new System.Windows.Forms.MenuItem();
             this.mnuD100 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mnuOptionsSep = new System.Windows.Forms.MenuItem();
             this.mnuOptions = new System.Windows.Forms.MenuItem();
             this.mnuAbout = new System.Windows.Forms.MenuItem();
             this.tmrEnableRoll = new System.Windows.Forms.Timer();
@@ -498,7 +498,7 @@ namespace Dice {
             this.mnuMenu.MenuItems.Add(this.mnuD10);
             this.mnuMenu.MenuItems.Add(this.mnuD20);
             this.mnuMenu.MenuItems.Add(this.mnuD100);
-            this.mnuMenu.MenuItems.Add(this.menuItem1);
+            this.mnuMenu.MenuItems.Add(this.mnuOptionsSep);
             this.mnuMenu.MenuItems.Add(this.mnuOptions);
             this.mnuMenu.MenuItems.Add(this.mnuAbout);
             this.mnuMenu.Text = "Menu";
@@ -538,9 +538,9 @@ namespace Dice {
             this.mnuD100.Text = "D100";
             this.mnuD100.Click += new System.EventHandler(this.mnuD100_Click);
             // 
-            // menuItem1
+            // mnuOptionsSep
             // 
-            this.menuItem1.Text = "-";
+            this.mnuOptionsSep.Text = "-";
             // 
             // mnuOptions
             // 
