@@ -359,8 +359,7 @@ namespace Dice {
         }
 
         private int[] GetDisplayValues() {
-            int displayIndex = this.GetDisplayIndex();
-            return _rolledValues[displayIndex];
+            return _rolledValues[this.GetDisplayIndex()];
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e) {
